@@ -7,6 +7,14 @@ namespace CeReader
     public class Barcode
     {
         /// <summary>
+        /// 注册代码页编码（Windows-1252、GB2312），供解码条码使用
+        /// </summary>
+        static Barcode()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
+
+        /// <summary>
         /// 初始化扫码设备
         /// </summary>
         [DllImport("DeviceAPI.dll", EntryPoint = "Barcode2D_init")]

@@ -12,10 +12,10 @@ namespace CeReader.Tests
             Assert.False(Barcode.InitModule());
             Assert.Equal(string.Empty, Barcode.Scan());
 
-            File.WriteAllBytes("scans.txt", new byte[] { 0x41, 0x42, 0x43, 0x0A, 0x58, 0x59, 0x5A, 0x0A });
+            File.WriteAllBytes("scans.txt", new byte[] { 0x41, 0x42, 0x43, 0x0A, 0x43, 0x61, 0x66, 0xE9, 0x0A });
             Assert.True(Barcode.InitModule());
             Assert.Equal("ABC", Barcode.Scan());
-            Assert.Equal("XYZ", Barcode.Scan());
+            Assert.Equal("Café", Barcode.Scan());
             Assert.Equal(string.Empty, Barcode.Scan());
             Barcode.FreeModule();
         }
