@@ -73,10 +73,11 @@ namespace CeReader
                 return strBarcodeResult;
 
             }
-            catch (Exception)
+            catch (Exception) when (i_BarcodeLen > 0)
             {
-                // Reached when the scan call or the Windows-1252 decode throws; if the scan itself
-                // failed, the length is still zero and this returns empty.
+                // Reached only when the Windows-1252 decode throws; if the scan call itself throws,
+                // the length is still zero and the exception goes on to the caller, so every
+                // failure that ends here below is a decode failure.
                 try
                 {
                     if (i_BarcodeLen > 0)
@@ -92,8 +93,7 @@ namespace CeReader
 
                     try
                     {
-                        // This decodes with the length that was read, which may be zero, so an
-                        // empty string can also come from here.
+                        // This decodes with the length that was read.
                         strBarcodeResult = System.Text.Encoding.GetEncoding("GB2312").GetString(p_BarcodeData, 0, i_BarcodeLen);
                         return strBarcodeResult;
                     }

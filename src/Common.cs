@@ -17,10 +17,8 @@ namespace CeReader
         /// <returns></returns>
         public static bool PortOn(byte nPort)
         {
-            // The native return value is ignored, so this always reports true whether or not the
-            // port actually switched on.
-            SerialPortControl_Ex(nPort, 1);
-            return true;
+            // A nonzero native return value means the port switched on.
+            return SerialPortControl_Ex(nPort, 1) != 0;
         }
 
         /// <summary>
@@ -30,9 +28,8 @@ namespace CeReader
         /// <returns></returns>
         public static bool PortOff(byte nPort)
         {
-            // The native return value is ignored here too; true does not confirm the port is off.
-            SerialPortControl_Ex(nPort, 0);
-            return true;
+            // A nonzero native return value means the port switched off.
+            return SerialPortControl_Ex(nPort, 0) != 0;
         }
     }
 }
