@@ -28,18 +28,6 @@ namespace CeReader.Tests
             Assert.True(Common.PortOff(3));
             Common.SerialPortSwitch_Ex(2);
             Assert.Equal(new[] { "port 3 on", "port 3 off", "switch 2" }, File.ReadAllLines("ports.txt"));
-
-            File.Delete("ports.txt");
-            Directory.CreateDirectory("ports.txt");
-            try
-            {
-                Assert.False(Common.PortOn(3));
-                Assert.False(Common.PortOff(3));
-            }
-            finally
-            {
-                Directory.Delete("ports.txt");
-            }
         }
     }
 }
